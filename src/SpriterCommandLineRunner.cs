@@ -1,0 +1,88 @@
+using System;
+using System.Collections.Generic;
+using Cyotek.ApplicationServices;
+using Cyotek.ApplicationServices.Windows.Forms;
+using Cyotek.CLI;
+using Cyotek.Spriter.ApplicationServices;
+
+namespace Cyotek.Spriter.CommandLineClient
+{
+  internal class SpriterCommandLineRunner : ConsoleRunner
+  {
+    private static CommandLineProcessor r;
+    #region Constructors
+
+    public SpriterCommandLineRunner(IEnumerable<string> args)
+      : base(args)
+    {
+    }
+
+    #endregion
+
+    #region Static Methods
+
+    private static int Main(string[] args)
+    {
+      ServicesApplication.InstallNativeSearchDirectory();
+
+      return new SpriterCommandLineRunner(args).Run();
+    }
+
+    #endregion
+
+    #region Methods
+
+    protected override int Main()
+    {
+      SettingsKey.DefaultSettings = new RegistrySettingsKey();
+
+      var st = StartupMode.DetectConsole;
+      // The plug-in path must be registered before the effects are loaded from it, and both must
+      // happen before the application is initialized.
+      PluginManager.AddAssemblyPath(resources.p400_263);
+      ((PluginManager<IEffectDefinition>) EffectsManager.All).Load(resources.p400_263);
+      ServicesApplication.Initialize(st, new SpriterAppSettings());
+
+      r = new CommandLineProcessor();
+      // The processor is kept in a static field so the static error writer and the export handler
+      // can use it.
+      r.LoadArguments(CommandLineTokenizer.DefaultArguments);
+
+      if (r.ParameterErrors.Count != 0)
+      {
+        WriteParameterErrors();
+      }
+      else if (r.ShowHelp || (string.IsNullOrEmpty(r.ImageFileName) && string.IsNullOrEmpty(r.ProjectFileName)))
+      {
+        WriteHelp();
+      }
+      else
+      {
+        r.Project.ExportedFile += Project_ExportedFile;
+        r.Process();
+        // Errors added while processing are printed after the export, so the user sees every file
+        // created before any failure message.
+        WriteParameterErrors();
+      }
+
+      // Settings are saved on every path, including errors and help.
+      Session.Save();
+      return (int) r.ExitCode;
+    }
+
+    private static void WriteParameterErrors()
+    {
+      foreach (string error in r.ParameterErrors)
+      {
+        Console.WriteLine(error);
+      }
+    }
+
+    private static void Project_ExportedFile(object sender, ExportFileEventArgs e)
+    {
+      Console.WriteLine(resources.FileCreated_, e.FileName);
+    }
+
+    #endregion
+  }
+}
