@@ -36,12 +36,11 @@ namespace Cyotek.Spriter.CommandLineClient
     {
       SettingsKey.DefaultSettings = new RegistrySettingsKey();
 
-      var st = StartupMode.DetectConsole;
       // The plug-in path must be registered before the effects are loaded from it, and both must
       // happen before the application is initialized.
       PluginManager.AddAssemblyPath(resources.p400_263);
       ((PluginManager<IEffectDefinition>) EffectsManager.All).Load(resources.p400_263);
-      ServicesApplication.Initialize(st, new SpriterAppSettings());
+      ServicesApplication.Initialize(StartupMode.DetectConsole, new SpriterAppSettings());
 
       r = new CommandLineProcessor();
       // The processor is kept in a static field so the static error writer and the export handler
@@ -67,7 +66,7 @@ namespace Cyotek.Spriter.CommandLineClient
 
       // Settings are saved on every path, including errors and help.
       Session.Save();
-      return (int) r.ExitCode;
+      return r.ExitCode;
     }
 
     private static void WriteParameterErrors()
