@@ -1,4 +1,4 @@
-// Stand-in for the Cyotek.ApplicationServices and Cyotek.CLI libraries, not to be had; Windows services do nothing here.
+// Stand-in for the Cyotek libraries, not to be had; Windows services do nothing here.
 namespace Cyotek.ApplicationServices
 {
   public enum StartupMode { DetectConsole }
