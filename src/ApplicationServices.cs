@@ -11,7 +11,7 @@ public class SpriterAppSettings { }
 
 public static class EffectsManager
 {
-  public static PluginManager All { get; } = new PluginManager<IEffectDefinition>();
+  public static PluginManager<IEffectDefinition> All { get; } = new();
 }
 
 public record ExportFileEventArgs(string FileName);

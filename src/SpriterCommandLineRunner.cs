@@ -39,7 +39,7 @@ namespace Cyotek.Spriter.CommandLineClient
       // The plug-in path must be registered before the effects are loaded from it, and both must
       // happen before the application is initialized.
       PluginManager.AddAssemblyPath(resources.p400_263);
-      ((PluginManager<IEffectDefinition>) EffectsManager.All).Load(resources.p400_263);
+      EffectsManager.All.Load(resources.p400_263);
       ServicesApplication.Initialize(StartupMode.DetectConsole, new SpriterAppSettings());
 
       r = new CommandLineProcessor();
