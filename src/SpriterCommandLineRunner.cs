@@ -9,7 +9,7 @@ namespace Cyotek.Spriter.CommandLineClient
 {
   internal class SpriterCommandLineRunner : ConsoleRunner
   {
-    private static CommandLineProcessor r;
+    private static CommandLineProcessor processor;
     #region Constructors
 
     public SpriterCommandLineRunner(IEnumerable<string> args)
@@ -42,23 +42,23 @@ namespace Cyotek.Spriter.CommandLineClient
       EffectsManager.All.Load(resources.p400_263);
       ServicesApplication.Initialize(StartupMode.DetectConsole, new SpriterAppSettings());
 
-      r = new CommandLineProcessor();
+      processor = new CommandLineProcessor();
       // The processor is kept in a static field so the static error writer and the export handler
       // can use it.
-      r.LoadArguments(CommandLineTokenizer.DefaultArguments);
+      processor.LoadArguments(CommandLineTokenizer.DefaultArguments);
 
-      if (r.ParameterErrors.Count != 0)
+      if (processor.ParameterErrors.Count != 0)
       {
         WriteParameterErrors();
       }
-      else if (r.ShowHelp || (string.IsNullOrEmpty(r.ImageFileName) && string.IsNullOrEmpty(r.ProjectFileName)))
+      else if (processor.ShowHelp || (string.IsNullOrEmpty(processor.ImageFileName) && string.IsNullOrEmpty(processor.ProjectFileName)))
       {
         WriteHelp();
       }
       else
       {
-        r.Project.ExportedFile += Project_ExportedFile;
-        r.Process();
+        processor.Project.ExportedFile += Project_ExportedFile;
+        processor.Process();
         // Errors added while processing are printed after the export, so the user sees every file
         // created before any failure message.
         WriteParameterErrors();
@@ -66,12 +66,12 @@ namespace Cyotek.Spriter.CommandLineClient
 
       // Settings are saved on every path, including errors and help.
       Session.Save();
-      return r.ExitCode;
+      return processor.ExitCode;
     }
 
     private static void WriteParameterErrors()
     {
-      foreach (string error in r.ParameterErrors)
+      foreach (string error in processor.ParameterErrors)
       {
         Console.WriteLine(error);
       }
